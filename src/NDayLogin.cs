@@ -29,10 +29,13 @@ public class NDayLogin : MonoBehaviour
 
     private void AddCoin(int coinSplit)
     {
+        CoreData.instance.SavePlayerCoin(CoreData.instance.GetPlayerCoin() + coinSplit);
+        MapScene.Instance.UpdateCoinAmountLabel();
     }
 
     private void Save()
     {
+        PlayerPrefs.Save();
     }
 
     public NDayLogin Deploy(int amount, int day)

@@ -10,7 +10,7 @@ public class NSub : MonoBehaviour
 
     public void ShowSubDialog()
     {
-        
+        NSubscriptManager.Instance.ShowPopup();
     }
 	
 	// Update is called once per frame

@@ -4,7 +4,7 @@ using System;
 
 public class NSubscriptManager : MonoBehaviour
 {
-    public NTimer timer;
+    public NTimerCounter timer;
     public GameObject buttonBuy;
     public GameObject buttonGet;
     public NPopup popup;
