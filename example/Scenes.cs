@@ -73,7 +73,7 @@ public static class Scenes
         GameObject root = Root("Play");
         Managers(root);
         Child(root, "Main Camera").AddComponent<Camera>();
-        root.AddComponent<NAdADSManager>().rewardedPlacementId = "rewardedVideo";
+        root.AddComponent<NAdADSManager>();
 
         Booster booster = Child(root, "Boosters").AddComponent<Booster>();
         booster.singleBreakerText = Label(booster.gameObject, "SingleBreaker", string.Empty);
@@ -134,9 +134,7 @@ public static class Scenes
         KCSoundData soundData = Child(root, "SoundEffects").AddComponent<KCSoundData>();
         soundData.GameClips = new[] { Clip("ButtonClick") };
         soundData.clips = new[] { new KCSoundData.KCSoundEffectClip { name = "Win", audioClip = new[] { Clip("Win1"), Clip("Win2") } } };
-        SFXManager sfx = soundData.gameObject.AddComponent<SFXManager>();
-        sfx.soundData = soundData;
-        sfx.buttonClickSound = "ButtonClick";
+        soundData.gameObject.AddComponent<SFXManager>().soundData = soundData;
     }
 
     static void Shop(GameObject root, Text coinPlay)
