@@ -333,5 +333,5 @@ public static class Scenes
     // Art is not shipped: sprites and clips are blank placeholders with their names.
     static Sprite Sprite(string name) => new Sprite { name = name };
 
-    static AudioClip Clip(string name) => new AudioClip { name = name };
+    static AudioClip Clip(string name) => AudioClip.Create(name, 44100, 1, 44100, false);
 }

@@ -48,7 +48,7 @@ public class KCSoundData : MonoBehaviour
 
     public AudioSource PlaySound(string soundName, Vector2 position, bool randomPitch = false, float volume = 1f)
     {
-        AudioClip sEC = new AudioClip();
+        AudioClip sEC = null;
         foreach (var item in GameClips)
         {
             if (item.name == soundName)

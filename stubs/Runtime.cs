@@ -85,8 +85,14 @@ namespace UnityEngine
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
     }
 
+    // Made only through Create, as in Unity.
     public class AudioClip : Object
     {
+        AudioClip()
+        {
+        }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name };
     }
 
     public enum AudioRolloffMode
