@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using UnityEngine;
 
 // The start: does Unity's part for the game's scripts and reads a user's actions, one a line.
 public static class Program
@@ -27,11 +28,14 @@ public static class Program
                 case "wait":
                     Host.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
                     break;
+                case "background":
+                    Engine.Background(double.Parse(argument, CultureInfo.InvariantCulture));
+                    break;
                 case "show":
                     Console.Write(Host.Show());
                     break;
                 default:
-                    Console.WriteLine("Commands: click NAME, wait SECONDS, show, quit");
+                    Console.WriteLine("Commands: click NAME, wait SECONDS, background SECONDS, show, quit");
                     break;
             }
         }

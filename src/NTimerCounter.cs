@@ -97,8 +97,10 @@ public class NTimerCounter : MonoBehaviour
         }
         else
         {
-            // Removes the time spent in the background.
+            // Removes the time spent in the background, and marks it taken so the focus handler
+            // does not remove it again.
             f_timeLeft -= ((DateTime.Now - timeNow).TotalSeconds);
+            timeNow = DateTime.Now;
         }
     }
 
@@ -111,8 +113,9 @@ public class NTimerCounter : MonoBehaviour
         else
         {
             // Here the argument is true when focus comes back, so this removes the time spent
-            // unfocused.
+            // unfocused that the pause handler has not already removed.
             f_timeLeft -= ((DateTime.Now - timeNow).TotalSeconds);
+            timeNow = DateTime.Now;
         }
     }
 

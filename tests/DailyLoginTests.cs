@@ -29,6 +29,16 @@ public class DailyLoginTests : GameTest
     }
 
     [Fact]
+    public void TheTimeSpentInTheBackgroundCountsOnce()
+    {
+        OpenMap();
+        Click("Claim");
+        Engine.Background(2.5);
+        Engine.Frame(0);
+        Assert.Equal("Return in 23:59:57 to claim your reward", Text("Notice"));
+    }
+
+    [Fact]
     public void TheStreakStaysAtDayFiveAndResetsOnceTheDeadlinePassed()
     {
         PlayerPrefs.SetInt("dayLogin", 5);
