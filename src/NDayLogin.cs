@@ -21,9 +21,11 @@ public class NDayLogin : MonoBehaviour
     public int amount;
     public int day;
     public bool isClaim = false;
+    Color bgColor;
 
     void Start()
     {
+        bgColor = bg.color;
         Deploy(amount, day);
     }
 
@@ -63,6 +65,9 @@ public class NDayLogin : MonoBehaviour
         {
             isClaim = true;
             check.gameObject.SetActive(true);
+            // A tile that was today before the claim goes back to its own label and colour.
+            dayText.text = "Day " + day;
+            bg.color = bgColor;
         }
         else if (day == PlayerPrefs.GetInt("dayLogin", 1))
         {           
