@@ -104,8 +104,8 @@ public class NDayLogin : MonoBehaviour
 
     public void AnimationCollectCoin()
     {
-        // Only half the amount is spread over the coins, e.g. 25 → round(12.5) = 12 (Unity rounds
-        // halves to even).
+        // Two coin runs carry the amount: the first half of it, e.g. 25 → round(12.5) = 12 (Unity
+        // rounds halves to even), and the second what is left, 13.
         int amount = Mathf.RoundToInt(this.amount * 0.5f);
         int count = 10;
         int count2 = 10;
@@ -114,12 +114,12 @@ public class NDayLogin : MonoBehaviour
         // and the rest add 1.
         int coinSplit = amount / count;
         int remainder = amount % count;
-        int coinSplit2 = amount / count2;
-        int remainder2 = amount % count2;
+        int coinSplit2 = (this.amount - amount) / count2;
+        int remainder2 = (this.amount - amount) % count2;
 
         RunCoinTimer(remainder, coinSplit, count);
 
-        RunCoinTimer(remainder, coinSplit, count);
+        RunCoinTimer(remainder2, coinSplit2, count2);
         // Fake coins only play the flight and add nothing.
         RunCoinTimer(remainder, coinSplit, count, true);
         RunCoinTimer(remainder, coinSplit, count, true);

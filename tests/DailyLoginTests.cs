@@ -16,8 +16,7 @@ public class DailyLoginTests : GameTest
         Click("Claim");
         Host.Wait(3);
 
-        // Day 1 holds 25: each of the two coin runs carries Mathf.RoundToInt(12.5f) = 12.
-        Assert.Equal("24", Text("Coins"));
+        Assert.Equal("25", Text("Coins"));
         Assert.Equal(2, PlayerPrefs.GetInt("dayLogin"));
         Assert.Equal("Claim is not interactable.\n", Host.Click("Claim"));
         Assert.StartsWith("Return in 23:59:5", Text("Notice"));
