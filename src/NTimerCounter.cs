@@ -12,9 +12,9 @@ public class NTimerCounter : MonoBehaviour
     public string timer;
     private DateTime timeNow;
     private DateTime nextStopTime;
-    private TimeSpan diffHour;
+    private TimeSpan timeLeftSpan;
 
-    private DateTime oldDateNextHour;
+    private DateTime savedStopTime;
     private double f_timeLeft = 0;
 
     public Action callBack = null;
@@ -38,12 +38,12 @@ public class NTimerCounter : MonoBehaviour
     {
         // A missing key reads as "0", giving a zero-tick date that always lies in the past.
         var binary = Convert.ToInt64(PlayerPrefs.GetString(keyTimer, "0"));
-        oldDateNextHour = DateTime.FromBinary(binary);
-        nextStopTime = oldDateNextHour;
+        savedStopTime = DateTime.FromBinary(binary);
+        nextStopTime = savedStopTime;
 
-        var second = oldDateNextHour.Ticks - DateTime.Now.Ticks;
+        var ticksLeft = savedStopTime.Ticks - DateTime.Now.Ticks;
 
-        if (second > 0)
+        if (ticksLeft > 0)
         {
             // Picks up the remaining time from the saved stop moment.
             StartOldTimer();
@@ -59,8 +59,8 @@ public class NTimerCounter : MonoBehaviour
     public void StartOldTimer()
     {
         timeNow = DateTime.Now;
-        diffHour = oldDateNextHour - timeNow;
-        f_timeLeft = diffHour.TotalSeconds;
+        timeLeftSpan = savedStopTime - timeNow;
+        f_timeLeft = timeLeftSpan.TotalSeconds;
     }
 
     private void Update()
@@ -104,16 +104,15 @@ public class NTimerCounter : MonoBehaviour
         }
     }
 
-    private void OnApplicationFocus(bool isGamePause)
+    private void OnApplicationFocus(bool hasFocus)
     {
-        if (!isGamePause)
+        if (!hasFocus)
         {
             timeNow = DateTime.Now;
         }
         else
         {
-            // Here the argument is true when focus comes back, so this removes the time spent
-            // unfocused that the pause handler has not already removed.
+            // Removes the time spent unfocused that the pause handler has not already removed.
             f_timeLeft -= ((DateTime.Now - timeNow).TotalSeconds);
             timeNow = DateTime.Now;
         }
@@ -142,8 +141,8 @@ public class NTimerCounter : MonoBehaviour
         // OnApplicationQuit.
         PlayerPrefs.SetString(keyTimer, nextStopTime.ToBinary().ToString());
         print("Save time " + nextStopTime);
-        diffHour = nextStopTime - timeNow;
-        f_timeLeft = diffHour.TotalSeconds;
+        timeLeftSpan = nextStopTime - timeNow;
+        f_timeLeft = timeLeftSpan.TotalSeconds;
     }
 
     public void StartTimerSeconds(int seconds, Action callback = null, string format = "")
@@ -157,8 +156,8 @@ public class NTimerCounter : MonoBehaviour
         nextStopTime = timeNow.AddSeconds(seconds);
         PlayerPrefs.SetString(keyTimer, nextStopTime.ToBinary().ToString());
         print("Save time " + nextStopTime);
-        diffHour = nextStopTime - timeNow;
-        f_timeLeft = diffHour.TotalSeconds;
+        timeLeftSpan = nextStopTime - timeNow;
+        f_timeLeft = timeLeftSpan.TotalSeconds;
     }
 
     public void StartTimer(int min)
@@ -173,8 +172,8 @@ public class NTimerCounter : MonoBehaviour
         nextStopTime = timeNow.AddMinutes(min);
         PlayerPrefs.SetString(keyTimer, nextStopTime.ToBinary().ToString());
         print("Save time " + nextStopTime);
-        diffHour = nextStopTime - timeNow;
-        f_timeLeft = diffHour.TotalSeconds;
+        timeLeftSpan = nextStopTime - timeNow;
+        f_timeLeft = timeLeftSpan.TotalSeconds;
     }
 
     public void TimeOut()
