@@ -90,12 +90,12 @@ public class NDailyLogin : MonoBehaviour
         // A missing key reads as "0", which becomes a DateTime of zero ticks, so a first launch
         // always counts as timed out and starts at day 1.
         var binary = Convert.ToInt64(PlayerPrefs.GetString("ClaimTimeOut", "0"));
-        var _timeOut = DateTime.FromBinary(binary);
-        var second = _timeOut.Ticks - DateTime.Now.Ticks;
+        var timeOut = DateTime.FromBinary(binary);
+        var ticksLeft = timeOut.Ticks - DateTime.Now.Ticks;
 
         // Claim stores now plus two days, so once that moment has passed the streak goes back to
         // day 1.
-        if (second < 0)
+        if (ticksLeft < 0)
         {
             currentDay = 1;
             PlayerPrefs.SetInt("dayLogin", 1);
@@ -104,15 +104,11 @@ public class NDailyLogin : MonoBehaviour
 
     public void Claim()
     {
-        DateTime tomorrow = DateTime.Today;
-        DateTime todayMidNight = DateTime.Today.AddDays(1);
-
-        DateTime tomorrow2 = DateTime.Now.AddDays(2);
+        DateTime deadline = DateTime.Now.AddDays(2);
         // Deadline for the next claim; after it passes, ClaimTimeOut resets the streak on the next
         // launch.
-        PlayerPrefs.SetString("ClaimTimeOut", tomorrow2.ToBinary().ToString());
+        PlayerPrefs.SetString("ClaimTimeOut", deadline.ToBinary().ToString());
 
-        int hour = (int)(todayMidNight - DateTime.Now).TotalMinutes;
         // 1440 minutes is 24 hours from now, not from midnight.
         timerCounter.StartTimer(1440, ShowPopup, string.Empty);
 
