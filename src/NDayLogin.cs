@@ -106,16 +106,16 @@ public class NDayLogin : MonoBehaviour
     {
         // Two coin runs carry the amount: the first half of it, e.g. 25 → round(12.5) = 12 (Unity
         // rounds halves to even), and the second what is left, 13.
-        int amount = Mathf.RoundToInt(this.amount * 0.5f);
+        int firstHalf = Mathf.RoundToInt(amount * 0.5f);
         int count = 10;
         int count2 = 10;
 
         // With 12 split over 10 coins: coinSplit 1, remainder 2, so the first two coins add 2 each
         // and the rest add 1.
-        int coinSplit = amount / count;
-        int remainder = amount % count;
-        int coinSplit2 = (this.amount - amount) / count2;
-        int remainder2 = (this.amount - amount) % count2;
+        int coinSplit = firstHalf / count;
+        int remainder = firstHalf % count;
+        int coinSplit2 = (amount - firstHalf) / count2;
+        int remainder2 = (amount - firstHalf) % count2;
 
         RunCoinTimer(remainder, coinSplit, count);
 
@@ -179,9 +179,9 @@ public class NDayLogin : MonoBehaviour
     /// </summary>
     Color HexToColor(string hex)
     {
-        byte br = byte.Parse(hex.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
-        byte bg = byte.Parse(hex.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
-        byte bb = byte.Parse(hex.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
-        return new Color32(br, bg, bb, 255);
+        byte red = byte.Parse(hex.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
+        byte green = byte.Parse(hex.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
+        byte blue = byte.Parse(hex.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
+        return new Color32(red, green, blue, 255);
     }
 }
