@@ -48,19 +48,19 @@ public class KCSoundData : MonoBehaviour
 
     public AudioSource PlaySound(string soundName, Vector2 position, bool randomPitch = false, float volume = 1f)
     {
-        AudioClip sEC = null;
+        AudioClip clip = null;
         foreach (var item in GameClips)
         {
             if (item.name == soundName)
             {
-                sEC = item;
+                clip = item;
                 break;
             }
         }
 
         AudioSource audS = CurrentAudioSource;
         audS.volume = volume;
-        audS.clip = sEC;
+        audS.clip = clip;
         if (randomPitch)
         {
             audS.pitch = (Random.value * 0.5f) + 0.75f;
