@@ -55,9 +55,8 @@ public class NSubscriptManager : MonoBehaviour
 
     public void GetItem()
     {
-        DateTime myDate = DateTime.Today;
-        myDate = myDate.AddDays(1);
-        TimeSpan difference = myDate - DateTime.Now;
+        DateTime midnight = DateTime.Today.AddDays(1);
+        TimeSpan difference = midnight - DateTime.Now;
         print("GetItem"+difference.TotalMinutes);
         NNofi.ScheduleCustom("Free Item !", "Subscript item ready!", (int)difference.TotalMinutes);
         timer.StartTimer((int)difference.TotalMinutes);
