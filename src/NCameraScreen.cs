@@ -5,7 +5,7 @@ public class NCameraScreen : MonoBehaviour {
     public Camera Camera;
     private void Awake()
     {
-        float screenRatio = (float)Screen.height / (float)Screen.width;
+        float screenRatio = (float)Screen.height / Screen.width;
         // 1920/1080 = 1.7
         //2435/1125 =2.1
         if (screenRatio > 1.9f)

@@ -40,7 +40,7 @@ public class R_UI_MapShop : MonoBehaviour
     void Start() {
         // Top bar height for a 720-unit-wide layout, e.g. a 1080x1920 screen gives 1920/1080*720 =
         // 1280, so the bar sits at y = 640, the top edge.
-        float height = (float)Screen.height / (float)Screen.width *720;
+        float height = (float)Screen.height / Screen.width *720;
         topBar.GetComponent<RectTransform>().localPosition = new Vector3(0,height / 2,0);
         
         pack1coin.text = NConfigGame.Instance.pack1Coin.ToString();
