@@ -147,8 +147,8 @@ public static class Scenes
         shop.priceSubTextList = new List<Text> { Label(shopObject, "VipPrice", string.Empty) };
 
         Action[] buyPacks = { shop.BuyPack1, shop.BuyPack2, shop.BuyPack3, shop.BuyPack4 };
-        Text[] packCoins = new Text[4];
-        for (int i = 0; i < 4; i++)
+        Text[] packCoins = new Text[buyPacks.Length];
+        for (int i = 0; i < buyPacks.Length; i++)
         {
             Button pack = Press(shopObject, "BuyPack" + (i + 1), null, shop.ButtonClickAudio, buyPacks[i]);
             packCoins[i] = Label(pack.gameObject, "Pack" + (i + 1) + "Coins", string.Empty);
@@ -164,9 +164,9 @@ public static class Scenes
         shop.g_pack4.SetActive(false);
 
         Action[] buyCoins = { shop.BuyHc1, shop.BuyHc2, shop.BuyHc3, shop.BuyHc4, shop.BuyHc5 };
-        Text[] coins = new Text[5];
-        Text[] costs = new Text[5];
-        for (int i = 0; i < 5; i++)
+        Text[] coins = new Text[buyCoins.Length];
+        Text[] costs = new Text[buyCoins.Length];
+        for (int i = 0; i < buyCoins.Length; i++)
         {
             Button product = Press(shopObject, "BuyHc" + (i + 1), null, shop.ButtonClickAudio, buyCoins[i]);
             coins[i] = Label(product.gameObject, "coin" + (i + 1), string.Empty);
